@@ -164,7 +164,7 @@ namespace CalsaTor
 			// Problematisch: jede Bemaßung kann mit Textüberschreibung versehen sein. Dabei ist nicht
 			// eindeutig zu ermitteln, welcher Teil der Bemaßungstext die Nennmaßes (z.B. "Ø 95 k6 (Ø95,015 / Ø95,002)") ist
 			// und welcher aus Inventor generiert wird (z.B. "Ø <DimensionValue/> k6 (Ø95,015 / Ø95,002)").
-			string sDimValue = "< DimensionValue />";
+			string sDimValue = "<DimensionValue/>";
 			int iLengthDimValue = sDimValue.Length;
 
 			// ermittle alle Bemaßungen auf dem Blatt
@@ -209,12 +209,12 @@ namespace CalsaTor
 						}
 						else if (oDime.Text.FormattedText.Length > iLengthDimValue)
 						{
-							// hat der Bemaßungstext viele Zeichen, dann vielleicht Toleranzangabe nach "< DimensionValue />"? Machen wir mal lieber trotzdem.
+							// hat der Bemaßungstext viele Zeichen, dann vielleicht Toleranzangabe nach "<DimensionValue/>"? Machen wir mal lieber trotzdem.
 							string smTest = oDime.Text.FormattedText;
 							// This takes the text after the dimension-value marker and trims it.
 							// It only becomes the fit symbol if PassungAuslesen accepts it, so
 							// stray text is not listed.
-							smTest = smTest.Substring(smTest.IndexOf(sDimValue) - 1 + iLengthDimValue);
+							smTest = smTest.Substring(smTest.IndexOf(sDimValue) + iLengthDimValue);
 							smTest = smTest.Trim();
 							if (Passung.PassungAuslesen(dBemasstungswertIstMM, smTest, out dAbw_o, out dAbw_u))
 							{

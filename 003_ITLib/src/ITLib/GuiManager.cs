@@ -59,6 +59,7 @@ namespace ITLib
         {
             thisForm = _frm;
             toolTip = _toolTip;
+            nichtGefundene.Clear();
 
             //GUI.txt liegt neben ITLib_Dll.dll
             guiTxt = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(ITLib.GuiManager)).CodeBase).LocalPath) + @"\GUI_" + thisForm.Name + ".txt";
@@ -69,8 +70,6 @@ namespace ITLib
             // handled control is then marked as missing.
             TraverseControls(_frm.Controls, inhaltGuiTxt);
 
-            // Markers collected in every call are kept in a static list that is never cleared, so
-            // a later Init adds the earlier forms' markers and entries again.
             FehlendeGuiEinträgeExportieren(_frm);
         }
 
