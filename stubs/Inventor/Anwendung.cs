@@ -2,7 +2,6 @@
 // Oberfläche als einfache .NET-Objekte im Speicher. Kein COM, kein Host; nur was das Add-In
 // aufruft, dazu wenige Host-Methoden (Dokument aktivieren, Befehl ausführen).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Inventor
@@ -97,8 +96,7 @@ namespace Inventor
 
     public class Transaction
     {
-        public bool Beendet { get; private set; }
-        public void End() { Beendet = true; }
+        public void End() { }
     }
 
     public class TransactionManager
@@ -145,7 +143,6 @@ namespace Inventor
 
     public class ButtonDefinition
     {
-        public string DisplayName { get; internal set; }
         public string InternalName { get; internal set; }
         public bool Enabled { get; set; } = true;
         public object StandardIcon { get; set; }
@@ -158,19 +155,18 @@ namespace Inventor
         public void Execute() { OnExecute?.Invoke(new NameValueMap()); }
     }
 
-    public class ControlDefinitions : IEnumerable
+    public class ControlDefinitions
     {
         private readonly List<ButtonDefinition> definitionen = new List<ButtonDefinition>();
 
         public ButtonDefinition AddButtonDefinition(string DisplayName, string InternalName, CommandTypesEnum Classification, object ClientId = null, string DescriptionText = "", string ToolTipText = "", object StandardIcon = null, object LargeIcon = null, ButtonDisplayEnum ButtonDisplay = ButtonDisplayEnum.kDisplayTextInLearningMode)
         {
-            ButtonDefinition definition = new ButtonDefinition { DisplayName = DisplayName, InternalName = InternalName, StandardIcon = StandardIcon, LargeIcon = LargeIcon };
+            ButtonDefinition definition = new ButtonDefinition { InternalName = InternalName, StandardIcon = StandardIcon, LargeIcon = LargeIcon };
             definitionen.Add(definition);
             return definition;
         }
 
         public ButtonDefinition this[string InternalName] { get { return definitionen.Find(d => d.InternalName == InternalName); } }
-        public IEnumerator GetEnumerator() { return definitionen.GetEnumerator(); }
     }
 
     public class UserInterfaceManager
@@ -180,15 +176,7 @@ namespace Inventor
 
     public class Ribbons
     {
-        private readonly Dictionary<string, Ribbon> ribbons = new Dictionary<string, Ribbon>();
-        public Ribbon this[string InternalName]
-        {
-            get
-            {
-                if (!ribbons.ContainsKey(InternalName)) ribbons[InternalName] = new Ribbon();
-                return ribbons[InternalName];
-            }
-        }
+        public Ribbon this[string InternalName] { get { return new Ribbon(); } }
     }
 
     public class Ribbon
@@ -198,15 +186,7 @@ namespace Inventor
 
     public class RibbonTabs
     {
-        private readonly Dictionary<string, RibbonTab> tabs = new Dictionary<string, RibbonTab>();
-        public RibbonTab this[string InternalName]
-        {
-            get
-            {
-                if (!tabs.ContainsKey(InternalName)) tabs[InternalName] = new RibbonTab();
-                return tabs[InternalName];
-            }
-        }
+        public RibbonTab this[string InternalName] { get { return new RibbonTab(); } }
     }
 
     public class RibbonTab
@@ -214,43 +194,28 @@ namespace Inventor
         public RibbonPanels RibbonPanels { get; } = new RibbonPanels();
     }
 
-    public class RibbonPanels : IEnumerable
+    public class RibbonPanels
     {
-        private readonly List<RibbonPanel> panels = new List<RibbonPanel>();
-
         public RibbonPanel Add(string DisplayName, string InternalName, string ClientId, string TargetPanelInternalName = "", bool InsertBeforeTargetPanel = false)
         {
-            RibbonPanel panel = new RibbonPanel { DisplayName = DisplayName, InternalName = InternalName };
-            panels.Add(panel);
-            return panel;
+            return new RibbonPanel();
         }
-
-        public IEnumerator GetEnumerator() { return panels.GetEnumerator(); }
     }
 
     public class RibbonPanel
     {
-        public string DisplayName { get; internal set; }
-        public string InternalName { get; internal set; }
         public CommandControls CommandControls { get; } = new CommandControls();
     }
 
     public class CommandControl
     {
-        public ButtonDefinition ControlDefinition { get; internal set; }
     }
 
-    public class CommandControls : IEnumerable
+    public class CommandControls
     {
-        private readonly List<CommandControl> controls = new List<CommandControl>();
-
         public CommandControl AddButton(ButtonDefinition ButtonDefinition, bool UseLargeIcon = false, bool ShowText = true, string TargetControlInternalName = "", bool InsertBeforeTargetControl = false)
         {
-            CommandControl control = new CommandControl { ControlDefinition = ButtonDefinition };
-            controls.Add(control);
-            return control;
+            return new CommandControl();
         }
-
-        public IEnumerator GetEnumerator() { return controls.GetEnumerator(); }
     }
 }

@@ -254,7 +254,6 @@ namespace Inventor
     public class GeneralNote
     {
         internal GeneralNotes notizen;
-        public string FormattedText { get; internal set; }
         public Box2d RangeBox { get; internal set; }
         public void Delete() { notizen.elemente.Remove(this); }
     }
@@ -270,7 +269,7 @@ namespace Inventor
             double x = Math.Min(Corner.X, OppositeCorner.X), y = Math.Max(Corner.Y, OppositeCorner.Y);
             GeneralNote notiz = new GeneralNote
             {
-                notizen = this, FormattedText = FormattedText,
+                notizen = this,
                 RangeBox = new Box2d { MinPoint = new Point2d { X = x, Y = y - höhe }, MaxPoint = new Point2d { X = x + FormattedText.Length * höhe * 0.7, Y = y } }
             };
             elemente.Add(notiz);
@@ -281,8 +280,6 @@ namespace Inventor
     public class TextBox
     {
         public string FormattedText { get; internal set; }
-        public Point2d Corner { get; internal set; }
-        public Point2d OppositeCorner { get; internal set; }
         public HorizontalTextAlignmentEnum HorizontalJustification { get; set; }
         public VerticalTextAlignmentEnum VerticalJustification { get; set; }
     }
@@ -291,25 +288,21 @@ namespace Inventor
     {
         public TextBox AddByRectangle(Point2d Corner, Point2d OppositeCorner, string FormattedText, object Style = null)
         {
-            TextBox text = new TextBox { FormattedText = FormattedText, Corner = Kopie(Corner), OppositeCorner = Kopie(OppositeCorner) };
+            TextBox text = new TextBox { FormattedText = FormattedText };
             elemente.Add(text);
             return text;
         }
-
-        internal static Point2d Kopie(Point2d p) { return new Point2d { X = p.X, Y = p.Y }; }
     }
 
     public class SketchLine
     {
-        public Point2d StartPoint { get; internal set; }
-        public Point2d EndPoint { get; internal set; }
     }
 
     public class SketchLines : InventorSammlung<SketchLine>
     {
         public SketchLine AddByTwoPoints(Point2d StartPoint, Point2d EndPoint)
         {
-            SketchLine linie = new SketchLine { StartPoint = TextBoxes.Kopie(StartPoint), EndPoint = TextBoxes.Kopie(EndPoint) };
+            SketchLine linie = new SketchLine();
             elemente.Add(linie);
             return linie;
         }
@@ -331,7 +324,6 @@ namespace Inventor
 
     public class SketchPoint
     {
-        public Point2d Geometry { get; internal set; }
         public bool InsertionPoint { get; set; }
     }
 
@@ -339,7 +331,7 @@ namespace Inventor
     {
         public SketchPoint Add(Point2d Point, bool HolePoint = false)
         {
-            SketchPoint punkt = new SketchPoint { Geometry = TextBoxes.Kopie(Point) };
+            SketchPoint punkt = new SketchPoint();
             elemente.Add(punkt);
             return punkt;
         }
@@ -407,8 +399,6 @@ namespace Inventor
         public SketchedSymbolDefinition Definition { get; internal set; }
         public string Name { get { return Definition.Name; } }
         public Point2d Position { get; internal set; }
-        public double Rotation { get; internal set; }
-        public double Scale { get; internal set; }
         public void Delete() { symbole.elemente.Remove(this); }
     }
 
@@ -416,7 +406,7 @@ namespace Inventor
     {
         public SketchedSymbol Add(SketchedSymbolDefinition SketchedSymbolDefinition, Point2d Position, double Rotation = 0, double Scale = 1, object PromptStrings = null)
         {
-            SketchedSymbol symbol = new SketchedSymbol { symbole = this, Definition = SketchedSymbolDefinition, Position = TextBoxes.Kopie(Position), Rotation = Rotation, Scale = Scale };
+            SketchedSymbol symbol = new SketchedSymbol { symbole = this, Definition = SketchedSymbolDefinition, Position = new Point2d { X = Position.X, Y = Position.Y } };
             elemente.Add(symbol);
             return symbol;
         }

@@ -123,8 +123,7 @@ namespace CalsaTor.Tests
         {
             ButtonDefinition knopf = Knopf("ITSurfaceTexture_Passungsliste");
             knopf.Execute();
-            Form dialog = System.Windows.Forms.Application.OpenForms["frmPassungsliste"];
-            Assert.True(dialog.Visible);
+            Form dialog = Assert.Single(System.Windows.Forms.Application.OpenForms.OfType<frmPassungsliste>().Where(f => f.Visible));
             Assert.False(knopf.Enabled);
             dialog.Close();
             Assert.True(knopf.Enabled);
