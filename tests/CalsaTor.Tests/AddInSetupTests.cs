@@ -21,7 +21,7 @@ namespace CalsaTor.Tests
             Assert.Equal("Open a drawing!", Translator.Translate("Zeichnung öffnen!", 1));
 
             string ergebnis = null;
-            var meldungen = Meldungen.Beantworten(DialogResult.OK, () => ergebnis = Translator.Translate("Unbekannt", 2 + 7));
+            var meldungen = Meldungen.Beantworten(DialogResult.OK, () => ergebnis = Translator.Translate("Unbekannt", 9));
             Assert.Equal("Unbekannt", ergebnis);
             Assert.Equal(new[] { "Translation not found:\r\nUnbekannt" }, meldungen);
         }
