@@ -16,9 +16,9 @@ public static class OpenXmlImportHelper
     /// <param name="fileName">Datei mit Pfad</param>
     public static List<string> TabellenblattNamen(string fileName)
     {
-        // The sheet name is taken by position from the workbook's sheet list while counting
-        // worksheet parts, so the result has one entry per worksheet part, in sheet-list order
-        // rather than part order.
+        // The sheet name is taken by position from the workbook's worksheets (chart sheets left
+        // out) while counting worksheet parts, so the result has one entry per worksheet part, in
+        // sheet-list order rather than part order.
         List<string> list = new List<string>();
         using (var excelDok = SpreadsheetDocument.Open(fileName, false))
         {
@@ -26,7 +26,7 @@ public static class OpenXmlImportHelper
             int i = 0;
             foreach (WorksheetPart worksheetPart in workbookPart.WorksheetParts)
             {
-                var sheet = workbookPart.Workbook.Descendants<Sheet>().ElementAt(i);
+                var sheet = workbookPart.Workbook.Descendants<Sheet>().Where(s => workbookPart.GetPartById(s.Id) is WorksheetPart).ElementAt(i);
                 string sheetname = sheet.Name;
                 i++;
                 list.Add(sheetname);
@@ -59,15 +59,18 @@ public static class OpenXmlImportHelper
                     foreach (DocumentFormat.OpenXml.Spreadsheet.Row row in sData.Elements<Row>())
                     {
                         // With a header row, the first row only defines the columns: each cell's
-                        // trimmed text becomes a string column, in cell order, and the row is not
-                        // added as data.
+                        // trimmed text becomes a string column at its reference's column index, as
+                        // the data cells are placed; gaps, empty cells and the columns right of the
+                        // last header get empty names. The row is not added as data.
                         if ((ersteZeileIstÜberschrift) & (alsColumnsEintragen))
                         {
                             foreach (Cell cell in row.Elements<Cell>())
                             {
                                 word = GetCellText(workbookPart, cell);
-                                spalten.Add(word.Trim());
+                                while (spalten.Count < OpenXmlSharedFunctions.GetColumnIndexFromName(OpenXmlSharedFunctions.GetColumnName(cell.CellReference)).Value) spalten.Add("");
+                                spalten.Add((word ?? "").Trim());
                             }
+                            while (spalten.Count <= GetMaxColIndex(worksheet)) spalten.Add("");
 
                             foreach (string spalte in spalten)
                             {
@@ -139,13 +142,14 @@ public static class OpenXmlImportHelper
 
                 WorkbookPart workbookPart = excelDok.WorkbookPart;
 
-                // First throws when no sheet has this name; the empty catch below swallows that,
-                // and the table is left unchanged.
+                // First throws when no sheet has this name; the catch below shows that, and the
+                // table is left unchanged.
                 Sheet sheet = workbookPart.Workbook.Descendants<Sheet>().Where(s => s.Name == tabellenblattName).First();
                 TabellenblattEinlesen(workbookPart, sheet, datatable, ersteZeileIstÜberschrift);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBoxEx.Show("Tabellenblatt einlesen:\r\n" + ex.Message, "CalsaTor 2017", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
     }
@@ -228,9 +232,8 @@ public static class OpenXmlImportHelper
     public static string GetCellText(WorkbookPart workbookPart, Worksheet worksheet, uint spalte, uint zeile)
     {
         string Resultat = null;
-        // The column number becomes one letter by adding 64, so 1 gives A and 3 gives C; this
-        // covers only columns 1 to 26.
-        Cell cell = GetCell(worksheet, Convert.ToChar(spalte + (int)64).ToString(), zeile);
+        // The column number becomes its letters, so 1 gives A, 3 gives C and 27 gives AA.
+        Cell cell = GetCell(worksheet, OpenXmlSharedFunctions.GetExcelColumnName((int)spalte), zeile);
         if (cell != null)
         {
             Resultat = GetCellText(workbookPart, cell);
@@ -296,9 +299,9 @@ public static class OpenXmlSharedFunctions
     public static int? GetColumnIndexFromName(string columnName)
     {
         int? columnIndex = null;
-        // Splitting on the captured letter group keeps the letters as their own entries; the empty
-        // strings around them are removed next, so AB gives the single entry AB.
-        String[] colLetters = System.Text.RegularExpressions.Regex.Split(columnName, @"([A-Z]+)");
+        // Splitting on each captured letter keeps the letters as their own entries; the empty
+        // strings around them are removed next, so AB gives the entries A and B.
+        String[] colLetters = System.Text.RegularExpressions.Regex.Split(columnName, @"([A-Z])");
         colLetters = colLetters.Where(s => !string.IsNullOrEmpty(s)).ToArray();
 
         if (colLetters.Count() <= 2)
@@ -307,9 +310,9 @@ public static class OpenXmlSharedFunctions
             foreach (string colLetter in colLetters)
             {
                 List<char> colLetterCharList = colLetters.ElementAt(count).ToCharArray().ToList();
-                // Letters are looked up at the position given by the loop counter; indexes are
-                // zero-based, so A gives 0 and Z gives 25.
-                int? indexChar = Letters.IndexOf(colLetterCharList.ElementAt(count));
+                // Each entry holds one letter; indexes are zero-based, so A gives 0, Z gives 25
+                // and AA gives 26.
+                int? indexChar = Letters.IndexOf(colLetterCharList.ElementAt(0));
                 if (indexChar != -1)
                 {
                     int? cLetterValue;

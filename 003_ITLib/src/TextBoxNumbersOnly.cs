@@ -30,10 +30,10 @@ public class TextBoxNumbersOnly
 
     private void keyPressCheckInt(object sender, KeyPressEventArgs e)
     {
-        // When the box already holds the maximum number of digits, the selection, or else the
-        // character after the cursor, is deleted first, so the new digit replaces it instead of
-        // being rejected.
-        if (_tb.Text.Length == _digits)
+        // When the box already holds the maximum number of digits and a digit is typed, the
+        // selection, or else the character after the cursor, is deleted first, so the new digit
+        // replaces it instead of being rejected.
+        if (_tb.Text.Length == _digits && char.IsDigit(e.KeyChar))
         {
             //zuerst schauen, wo der Cursor steht
             int cursorPos = _tb.SelectionStart;

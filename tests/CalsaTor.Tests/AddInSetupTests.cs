@@ -24,6 +24,11 @@ namespace CalsaTor.Tests
             var meldungen = Meldungen.Beantworten(DialogResult.OK, () => ergebnis = Translator.Translate("Unbekannt", 9));
             Assert.Equal("Unbekannt", ergebnis);
             Assert.Equal(new[] { "Translation not found:\r\nUnbekannt" }, meldungen);
+
+            // Ohne lang.inf gilt die Sprache des Hosts.
+            File.Delete(Path.Combine(ordner, "lang.inf"));
+            Translator.Initialize("en-US");
+            Assert.Equal("Done", Translator.Translate("Fertig", 2));
         }
 
         [Fact]

@@ -60,6 +60,32 @@ namespace CalsaTor.Tests
             Assert.Equal("Z", OpenXmlSharedFunctions.GetExcelColumnName(26));
             Assert.Equal("AB", OpenXmlSharedFunctions.GetExcelColumnName(28));
         }
+
+        [Fact]
+        public void DiagrammblattLückenLeereZellenUndSpalteAA()
+        {
+            string datei = Path.Combine(Path.GetTempPath(), "ITLib_Breit.xlsx");
+            object[] kopf = new object[28], daten = new object[28];
+            kopf[0] = "a"; kopf[2] = Xlsx.Leer; kopf[3] = "d"; kopf[26] = "aa";
+            for (int i = 0; i < 28; i++) daten[i] = "w" + i;
+            Xlsx.Schreiben(datei, Xlsx.Blatt("Diagramm", null), Xlsx.Blatt("Breit", kopf, daten));
+            Assert.Equal(new List<string> { "Breit" }, OpenXmlImportHelper.TabellenblattNamen(datei));
+
+            // Die Überschriften stehen in den Spalten ihrer Zellen, auch hinter einer Lücke und einer
+            // Zelle ohne Wert; rechts der letzten Überschrift gehen keine Daten verloren.
+            DataTable dt = new DataTable();
+            Assert.Empty(Meldungen.Beantworten(DialogResult.OK, () => OpenXmlImportHelper.TabellenblattEinlesen(datei, "Breit", dt, true)));
+            Assert.Equal(28, dt.Columns.Count);
+            Assert.Equal("d", dt.Columns[3].ColumnName);
+            Assert.Equal("aa", dt.Columns[26].ColumnName);
+            Assert.Equal(daten, dt.Rows.Cast<DataRow>().Single().ItemArray);
+
+            using (SpreadsheetDocument dok = SpreadsheetDocument.Open(datei, false))
+            {
+                WorkbookPart wb = dok.WorkbookPart;
+                Assert.Equal("w26", OpenXmlImportHelper.GetCellText(wb, wb.WorksheetParts.Single().Worksheet, 27, 2));
+            }
+        }
     }
 
     public class GuiManagerTests
@@ -98,14 +124,33 @@ namespace CalsaTor.Tests
             Assert.Equal(new[] { "Fehlende GUI-Einträge exportieren?" }, meldungen);
             Assert.Contains("[btnOk]", File.ReadAllText(GuiDatei("frmGuiA")));
 
-            // Ja schreibt die Vorlage der fehlenden Einträge in die GUI-Datei.
+            // Ja hängt die Vorlage der fehlenden Einträge an die GUI-Datei an.
             meldungen = Meldungen.Beantworten(DialogResult.Yes, () => GuiManager.Init(Formular("frmGuiA", new Label { Name = "lblNeu" }), toolTip));
             Assert.Equal(2, meldungen.Count);
             string[] vorlage = File.ReadAllLines(GuiDatei("frmGuiA"));
-            Assert.StartsWith("** Kommantarzeilen", vorlage[0]);
-            Assert.Contains("[lblNeu]", vorlage);
-            Assert.Contains("Beschriftung=", vorlage);
-            Assert.DoesNotContain("[btnOk]", vorlage);
+            Assert.Equal("** Kommentar", vorlage[0]);
+            Assert.Contains("Beschriftung=Übernehmen", vorlage);
+            Assert.Equal(new[] { "[lblNeu]", "**", "Beschriftung=", "Hinweistext=", "**", "**" }, vorlage.Skip(7));
+        }
+
+        [Fact]
+        public void LeereEinträgeUndBlöckeAmDateiende()
+        {
+            File.WriteAllLines(GuiDatei("frmGuiD"), new[] { "[lblLeer]", "[btnB]", "Beschriftung=B" });
+            File.WriteAllLines(GuiDatei("frmGuiE"), new[] { "[btnH]", "Hinweistext=Hinweis", "[lblEnde]" });
+            Label lblLeer = new Label { Name = "lblLeer", Text = "leer" };
+            Button btnB = new Button { Name = "btnB" }, btnH = new Button { Name = "btnH" };
+            ToolTip toolTip = new ToolTip();
+
+            Assert.Empty(Meldungen.Beantworten(DialogResult.No, () => GuiManager.Init(Formular("frmGuiD", lblLeer, btnB), toolTip)));
+            Assert.Equal("leer", lblLeer.Text);
+            Assert.Equal("", toolTip.GetToolTip(lblLeer));
+            Assert.Equal("B", btnB.Text);
+
+            Form formE = Formular("frmGuiE", btnH, new Label { Name = "lblEnde" });
+            Assert.Empty(Meldungen.Beantworten(DialogResult.No, () => GuiManager.Init(formE, toolTip)));
+            Assert.Equal("Hinweis", toolTip.GetToolTip(btnH).Trim());
+            Assert.Empty(Markierungen(formE));
         }
 
         [Fact]
@@ -146,9 +191,13 @@ namespace CalsaTor.Tests
             Assert.True(tb.Taste('a'));
             Assert.False(tb.Taste('5'));
 
-            // Volle Box: das Zeichen hinter dem Cursor wird gelöscht, die Ziffer darf hinein.
+            // Volle Box: ein Buchstabe und Backspace löschen nichts; bei einer Ziffer wird das
+            // Zeichen hinter dem Cursor gelöscht, die Ziffer darf hinein.
             tb.Text = "123";
             tb.SelectionStart = 1;
+            Assert.True(tb.Taste('a'));
+            Assert.False(tb.Taste('\b'));
+            Assert.Equal("123", tb.Text);
             Assert.False(tb.Taste('9'));
             Assert.Equal("13", tb.Text);
             Assert.Equal(1, tb.SelectionStart);

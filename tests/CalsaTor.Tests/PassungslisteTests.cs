@@ -75,12 +75,30 @@ namespace CalsaTor.Tests
             Feld<RadioButton>(dialog, "rbPosition2").Checked = true;
             dialog.Close();
 
+            // Schließt sich der Dialog ohne Zeichnung gleich wieder, bleiben die Einstellungen.
+            Meldungen.Beantworten(DialogResult.OK, () => new frmPassungsliste(new Zeichnung().App, knopf).Show());
+
             dialog = Öffnen();
             Assert.Equal("30 mm", Feld<System.Windows.Forms.TextBox>(dialog, "tbSpaltenbreiteMaß").Text);
             Assert.True(Feld<RadioButton>(dialog, "rbPosition2").Checked);
             Assert.False(Feld<RadioButton>(dialog, "rbPosition1").Checked);
             Feld<System.Windows.Forms.TextBox>(dialog, "tbSpaltenbreiteMaß").Text = "25 mm";
             Feld<RadioButton>(dialog, "rbPosition1").Checked = true;
+            dialog.Close();
+        }
+
+        [Fact]
+        public void SymbolnameAusDemNamensfeld()
+        {
+            z.App.DokumentAktivieren(z.Dokument);
+            frmPassungsliste dialog = Öffnen();
+            Feld<System.Windows.Forms.TextBox>(dialog, "tbNameSymbol").Text = "Passungen";
+            Feld<Button>(dialog, "btnPlatzieren").PerformClick();
+            Assert.Equal("Passungen_Blatt1", Assert.Single(z.Blatt.SketchedSymbols.Cast<SketchedSymbol>()).Name);
+
+            dialog = Öffnen();
+            Assert.Equal("Aktualisieren", Feld<Button>(dialog, "btnPlatzieren").Text);
+            Feld<System.Windows.Forms.TextBox>(dialog, "tbNameSymbol").Text = "Passungsliste";
             dialog.Close();
         }
 

@@ -76,6 +76,20 @@ namespace CalsaTor.Tests
             Assert.True(allgemein.Position.X < Klammer("KlammerAuf").Position.X);
             Assert.True(Klammer("KlammerAuf").Position.X < kopien[0].Position.X);
             Assert.True(kopien[1].Position.X < Klammer("KlammerZu").Position.X);
+
+            // Noch einmal: die bisherigen Kopien bleiben, es kommen keine dazu.
+            Sammelangabe();
+            Assert.Equal(kopien, Kopien());
+            Assert.Equal(4 + 2, z.Blatt.SurfaceTextureSymbols.Count);
+        }
+
+        [Fact]
+        public void GleicheWieAllgemeineAngabeUndBezugsstreckeMitPunkt()
+        {
+            z.Oberfläche(25, 25, "Rz 25", "");
+            z.Oberfläche(26, 26, "Ra 1,6", "4,0.");
+            Sammelangabe();
+            Assert.Equal(new[] { "0,8", "2,5", "4,0." }, Kopien().Select(s => s.SamplingLength));
         }
 
         [Fact]
@@ -106,6 +120,15 @@ namespace CalsaTor.Tests
             z.Dokument.SelectSet.Select(kopie);
             z.App.BefehlAusführen("AppDeleteCmd", () => kopie.Delete());
             Assert.Empty(Kopien());
+        }
+
+        [Fact]
+        public void LetzteOberflächeLöschen()
+        {
+            List<SurfaceTextureSymbol> alle = z.Blatt.SurfaceTextureSymbols.Cast<SurfaceTextureSymbol>().ToList();
+            alle.ForEach(z.Dokument.SelectSet.Select);
+            z.App.BefehlAusführen("AppDeleteCmd", () => alle.ForEach(s => s.Delete()));
+            Assert.Equal(0, z.Blatt.SurfaceTextureSymbols.Count);
         }
 
         [Fact]

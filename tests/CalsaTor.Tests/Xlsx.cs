@@ -7,10 +7,13 @@ namespace CalsaTor.Tests
 {
     /// <summary>
     /// Schreibt .xlsx-Dateien für die Tests: Texte als gemeinsame Zeichenfolgen, Zahlen als Werte,
-    /// null lässt die Zelle aus.
+    /// null lässt die Zelle aus, Leer gibt eine Zelle ohne Wert; ein Blatt ohne Zeilen (null) ist
+    /// ein Diagrammblatt.
     /// </summary>
     internal static class Xlsx
     {
+        public static readonly object Leer = new object();
+
         public static void Schreiben(string datei, params KeyValuePair<string, object[][]>[] blätter)
         {
             using (SpreadsheetDocument dok = SpreadsheetDocument.Create(datei, SpreadsheetDocumentType.Workbook))
@@ -22,6 +25,13 @@ namespace CalsaTor.Tests
                 uint id = 1;
                 foreach (KeyValuePair<string, object[][]> blatt in blätter)
                 {
+                    if (blatt.Value == null)
+                    {
+                        ChartsheetPart diagramm = wb.AddNewPart<ChartsheetPart>();
+                        diagramm.Chartsheet = new Chartsheet();
+                        wb.Workbook.Sheets.AppendChild(new Sheet { Id = wb.GetIdOfPart(diagramm), SheetId = id++, Name = blatt.Key });
+                        continue;
+                    }
                     SheetData daten = new SheetData();
                     for (int z = 0; z < blatt.Value.Length; z++)
                     {
@@ -32,7 +42,11 @@ namespace CalsaTor.Tests
                             if (wert == null)
                                 continue;
                             Cell zelle = new Cell { CellReference = OpenXmlSharedFunctions.GetExcelColumnName(s + 1) + (z + 1) };
-                            if (wert is string)
+                            if (wert == Leer)
+                            {
+                                zelle.StyleIndex = 0;
+                            }
+                            else if (wert is string)
                             {
                                 texte.AppendChild(new SharedStringItem(new Text((string)wert)));
                                 zelle.DataType = CellValues.SharedString;

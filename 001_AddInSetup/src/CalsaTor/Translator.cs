@@ -42,14 +42,14 @@ namespace CalsaTor
 
                 // lang.inf lesen
                 ExcelFileName = dllDirectoryName + "\\lang.inf";
-                // default setting
-                _thisLanguage = language.de_DE;
+                // default setting: without a valid lang.inf the Inventor language below, else de_DE
+                _thisLanguage = language.Undefined;
 
                 if (File.Exists(ExcelFileName))
                 {
                     string[] filecontent = System.IO.File.ReadAllLines(ExcelFileName, System.Text.Encoding.Default);
                     // The first line of lang.inf must equal both a sheet column name and an enum
-                    // name, otherwise de_DE stays.
+                    // name, otherwise the Inventor language applies.
                     if (filecontent.Length > 0 && !string.IsNullOrEmpty(filecontent[0]) && dtTranslate.Columns.Contains(filecontent[0]))
                     {
                         foreach (language lang in Enum.GetValues(typeof(language)))
@@ -63,8 +63,7 @@ namespace CalsaTor
                     }
                 }
             }
-            // Only reached as Undefined when the spreadsheet is missing, because the spreadsheet
-            // branch sets de_DE as the default.
+            // Undefined when lang.inf chose no language or the spreadsheet is missing.
             if (_thisLanguage == language.Undefined)
             {
                 // check thisLanguage
@@ -78,6 +77,7 @@ namespace CalsaTor
                         break;
                     }
                 }
+                if (_thisLanguage == language.Undefined && dtTranslate != null) _thisLanguage = language.de_DE;
             }
         }
 

@@ -22,6 +22,7 @@ namespace CalsaTor
         private TransientGeometry oTG;
         private ButtonDefinition cmdBtnFitsList;
         private string symbolname;
+        private bool bEinstellungenGeladen; // erst nach PropertiesLoad werden die Einstellungen beim Schließen gespeichert
 
         [DllImport("user32.dll")]
 		public static extern IntPtr SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
@@ -100,9 +101,10 @@ namespace CalsaTor
             // Vorbereitung: Symbolname bilden, der über die Eckenbedingungen des Symbols zum aktuellen Bauteil identifiziert werden kann
             DrawingDocument oDDoc = (DrawingDocument)oApp.ActiveDocument;
             Sheet oSheet = oDDoc.ActiveSheet;
-			// The name includes the sheet name, so each sheet has its own symbol.
-			// btnPlatzieren_Click reuses this field to find and replace it.
-			symbolname = tbNameSymbol.Text + "_" + oSheet.Name;
+			// The name includes the sheet name, so each sheet has its own symbol. It starts from
+			// the saved name, which PropertiesLoad puts into the name field below;
+			// btnPlatzieren_Click builds it again from that field to find and replace it.
+			symbolname = CalsaTor.Properties.Settings.Default.NameSymbol + "_" + oSheet.Name;
 			bool bExists = false;
             try
             {
@@ -158,6 +160,7 @@ namespace CalsaTor
 			// Variablen, Objekte
 			DrawingDocument oDDoc = (DrawingDocument)oApp.ActiveDocument;
 			Sheet oSheet = oDDoc.ActiveSheet;
+			symbolname = tbNameSymbol.Text + "_" + oSheet.Name;
 
 			// Toleranzen auslesen
 			List<Toleranz> ltol = new List<Toleranz>();
@@ -405,8 +408,10 @@ namespace CalsaTor
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Settings are saved on every close, including early closes and cancels.
-            PropertiesSave();
+            // Settings are saved on every close once they were loaded, cancels included; an early
+            // close in Load keeps the stored settings.
+            if (bEinstellungenGeladen)
+                PropertiesSave();
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -451,6 +456,7 @@ namespace CalsaTor
 			tbSpaltenbreiteTol.Text = CalsaTor.Properties.Settings.Default.SpaltenbreiteTol;
 			tbTextSpaltenkopfMaß.Text = CalsaTor.Properties.Settings.Default.TextSpaltenkopfMaß;
 			tbTextSpaltenkopfTol.Text = CalsaTor.Properties.Settings.Default.TextSpaltenkopfTol;
+			bEinstellungenGeladen = true;
 
 		}
 

@@ -54,6 +54,8 @@ namespace ITSurfaceTexture {
             foreach (char c in arrChar) {
                 if (char.IsNumber(c)) {
                     doubleStr += c.ToString();
+                } else if (doubleStr.Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)) {
+                    break; // nach dem Dezimaltrennzeichen beendet jedes andere Zeichen die Zahl
                 } else if (doubleStr.Length > 0 && c == ',') {
                     doubleStr += NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
                 } else if (doubleStr.Length > 0 && c == '.') {

@@ -105,10 +105,10 @@ namespace ITSurfaceTexture {
             Marshal.ReleaseComObject(inventorApp);
             this.inventorApp = null;
 
-            // Finalizers run before the forced collection, so COM wrappers left over from events
-            // and buttons are released before unloading completes.
-            System.GC.WaitForPendingFinalizers();
+            // The forced collection runs before waiting for the finalizers, so COM wrappers left
+            // over from events and buttons are released before unloading completes.
             System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
         }
 
         private void CmdBtnFitsList_OnExecute(NameValueMap Context) {
@@ -153,10 +153,12 @@ namespace ITSurfaceTexture {
                     SurfaceTextureSymbols oSurfaceTextureSymbols = oBlatt.SurfaceTextureSymbols;
 
                     // Sammelangabe-Kennzeichnung aller Oberflächenangaben entfernen, um einen neuen Aufbau zu ermöglichen.
+                    // Die Kopien der bisherigen Sammelangabe behalten sie, damit der Neuaufbau sie löscht,
+                    // außer der gewählten allgemeinen Angabe.
                     foreach (object oItem in oBlatt.SurfaceTextureSymbols) {
                         SurfaceTextureSymbol oSurfaceTextureSymbol = (SurfaceTextureSymbol)oItem;
                         AttributeSets oAttributeSets = oSurfaceTextureSymbol.AttributeSets;
-                        if (oAttributeSets.get_NameIsUsed("Sammelangabe")) {
+                        if (oAttributeSets.get_NameIsUsed("Sammelangabe") && (oSurfaceTextureSymbol == oAllgemeineAngabe || !oAttributeSets.get_Item("Sammelangabe").get_NameIsUsed("Sammelangabe"))) {
                             AttributeSet oAttributeSet = oAttributeSets.get_Item("Sammelangabe");
                             oAttributeSet.Delete();
                         }
@@ -253,9 +255,10 @@ namespace ITSurfaceTexture {
                             Sheet oBlatt = oDrawDoc.ActiveSheet;
                             SurfaceTextureSymbols oSurfaceTextureSymbols = oBlatt.SurfaceTextureSymbols;
                             // The collection is 1-based, so index Count is the last symbol, taken
-                            // as the newest. An empty newest symbol starts no rebuild.
-                            SurfaceTextureSymbol oZuletztErstelltesSymbol = oSurfaceTextureSymbols[oSurfaceTextureSymbols.Count];
-                            if (istLeer(oZuletztErstelltesSymbol) == false) {
+                            // as the newest. An empty newest symbol, or none left on the sheet,
+                            // starts no rebuild.
+                            SurfaceTextureSymbol oZuletztErstelltesSymbol = oSurfaceTextureSymbols.Count > 0 ? oSurfaceTextureSymbols[oSurfaceTextureSymbols.Count] : null;
+                            if (oZuletztErstelltesSymbol != null && istLeer(oZuletztErstelltesSymbol) == false) {
                                 // Only the first symbol that holds the general marker drives the
                                 // rebuild; the loop stops after it.
                                 foreach (SurfaceTextureSymbol oSurfaceTextureSymbol in oSurfaceTextureSymbols) {
@@ -325,13 +328,9 @@ namespace ITSurfaceTexture {
                         }
                     }
                     if (bSammelangabe == false) {
-                        bool Vorhanden = false;
+                        // Darf nicht zweimal im Listeneintrag sein: gleich der allgemeinen Angabe steht sie schon vor der Klammer.
+                        bool Vorhanden = sindIdentisch(oTexturSymbol, oAllgemeineAngabe);
                         foreach (SurfaceTextureSymbol oSymbolCheck in Sammelangaben_ListeEinzeln) {
-                            // Darf nicht zweimal im Listeneintrag sein.
-                            if (sindIdentisch(oSymbolCheck, oAllgemeineAngabe)) {
-                                Vorhanden = true;
-                                break;
-                            }
                             // Jeder Oberflächenangabe darf sichlogischerweise nur ein mal vorkommen.
                             if (sindIdentisch(oSymbolCheck, oTexturSymbol)) {
                                 Vorhanden = true;

@@ -233,11 +233,9 @@ namespace ITLib
             //Standard-Einträge
             string beschriftung = "";
             string hinweistext = "";
-            //Blockzeilen durchsuchen
-            do
+            //Blockzeilen durchsuchen, bis ein neuer Block mit [ beginnt oder die Datei endet
+            while ((zeilenindex < inhaltGuiTxt.Length) && (!inhaltGuiTxt[zeilenindex].StartsWith("[")))
             {
-                // The do-loop reads the line after [Name] before any bounds check, so a [Name] on
-                // the file's last line throws here.
                 string zeile = inhaltGuiTxt[zeilenindex];// wieder einlesen, da i verändert wurde
                 if (!zeile.StartsWith("**")) //Kommentarzeile
                 {
@@ -256,8 +254,8 @@ namespace ITLib
                         }
                         //zeile eins weiter
                         zeilenindex++;
-                        //ALLE restlichen zeilen = hinweistext
-                        do
+                        //ALLE restlichen zeilen = hinweistext, bis ["beginnt dann neuer Block] oder die Datei endet
+                        while ((zeilenindex < inhaltGuiTxt.Length) && (!inhaltGuiTxt[zeilenindex].StartsWith("[")))
                         {
                             zeile = inhaltGuiTxt[zeilenindex];// wieder einlesen, da i verändert wurde
                             if (!zeile.StartsWith("**")) //Kommentarzeile
@@ -266,18 +264,12 @@ namespace ITLib
                             }
 
                             zeilenindex++;
-                            // Reading ahead of the loop condition relies on the block not being
-                            // the last line of the file.
-                            if (inhaltGuiTxt[zeilenindex].StartsWith("[")) // ["beginnt dann neuer Block] oder [dann ist er fertig]
-                                break;
                         }
-                        while (zeilenindex < inhaltGuiTxt.Length - 1);
                         break; //damit Endbedingung nicht greift
                     }
                 }
                 zeilenindex++;
             }
-            while ((!inhaltGuiTxt[zeilenindex].StartsWith("[")) && (zeilenindex < inhaltGuiTxt.Length - 1));
 
             // NumericUpDown keeps its value in Text, so a caption would overwrite the number.
             if ((beschriftung.Length > 0) && (!(ctrl is NumericUpDown)))
@@ -445,15 +437,15 @@ namespace ITLib
             }
             if (ausgabe.Count > 0)
             {
-                // Answering yes rewrites the whole file with only the header and the missing
-                // entries, so existing entries in it are lost.
+                // Answering yes appends the missing entries to the existing file, or writes them
+                // after the header into a new one.
                 if (MessageBoxEx.Show(new WindowWrapper(thisForm.Handle), "Fehlende GUI-Einträge exportieren?", thisForm.Text, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     //alphabetisch sortieren
                     ausgabe.Sort();
 
-                    // Header voranstellen
-                    ausgabe.Insert(0, HEADER);
+                    // Header bzw. bestehende Einträge voranstellen
+                    ausgabe.Insert(0, File.Exists(guiTxt) ? string.Join("\r\n", File.ReadAllLines(guiTxt, Encoding.UTF8)) : HEADER);
 
                     //Abspeichern
                     File.WriteAllLines(guiTxt, ausgabe.ToArray(), Encoding.UTF8);
