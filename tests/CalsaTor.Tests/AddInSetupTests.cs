@@ -14,7 +14,8 @@ namespace CalsaTor.Tests
             Xlsx.Schreiben(Path.Combine(ordner, "ITLib_Translate.xlsx"), Xlsx.Blatt("Translate",
                 new object[] { "ID", "de_DE", "en_US" },
                 new object[] { 1, "Zeichnung öffnen!", "Open a drawing!" },
-                new object[] { 2, "Fertig", "Done" }));
+                new object[] { 2, "Fertig", "Done" },
+                new object[] { 3, "Leer", null }));
             File.WriteAllText(Path.Combine(ordner, "lang.inf"), "en_US");
 
             Translator.Initialize("de-DE");
@@ -24,6 +25,9 @@ namespace CalsaTor.Tests
             var meldungen = Meldungen.Beantworten(DialogResult.OK, () => ergebnis = Translator.Translate("Unbekannt", 9));
             Assert.Equal("Unbekannt", ergebnis);
             Assert.Equal(new[] { "Translation not found:\r\nUnbekannt" }, meldungen);
+            meldungen = Meldungen.Beantworten(DialogResult.OK, () => ergebnis = Translator.Translate("Leer", 3));
+            Assert.Equal("Leer", ergebnis);
+            Assert.Single(meldungen);
 
             // Ohne lang.inf gilt die Sprache des Hosts.
             File.Delete(Path.Combine(ordner, "lang.inf"));

@@ -120,6 +120,14 @@ namespace CalsaTor.Tests
             z.Dokument.SelectSet.Select(kopie);
             z.App.BefehlAusführen("AppDeleteCmd", () => kopie.Delete());
             Assert.Empty(Kopien());
+
+            // Löschen baut auch dann neu auf, wenn die neueste Angabe auf dem Blatt leer ist.
+            z.Oberfläche(22, 5, "Ra 6,3", "");
+            SurfaceTextureSymbol grob = z.Blatt.SurfaceTextureSymbols[2];
+            z.Dokument.SelectSet.Clear();
+            z.Dokument.SelectSet.Select(grob);
+            z.App.BefehlAusführen("AppDeleteCmd", () => grob.Delete());
+            Assert.Equal(new[] { "", "2,5" }, Kopien().Select(s => s.SamplingLength));
         }
 
         [Fact]

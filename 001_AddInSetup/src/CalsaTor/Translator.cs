@@ -99,10 +99,9 @@ namespace CalsaTor
                 {
                     // The ID is compared as text, so the ID column is matched by its string form.
                     DataRow[] foundRows = dtTranslate.Select("ID='" + ID.ToString() + "'");
-                    //exactly one row should be found
-                    if (foundRows.Length == 1)
+                    //exactly one row should be found, with a text in the language's cell
+                    if (foundRows.Length == 1 && !foundRows[0].IsNull(_thisLanguage.ToString()))
                     {
-                        // The cast fails if the cell is empty or not text.
                         return (string)foundRows[0][_thisLanguage.ToString()];
                     }
                 }

@@ -245,6 +245,7 @@ namespace ITSurfaceTexture {
             // has lost the deleted ones.
             if (BeforeOrAfter == EventTimingEnum.kAfter) {
                 if (activeCommand == "CreateSurfTXTSymbol" || surfaceTextureSymbolGelöscht) {
+                    bool bGelöscht = surfaceTextureSymbolGelöscht;
                     surfaceTextureSymbolGelöscht = false;
 
                     if (!inBearbeitung) {
@@ -255,10 +256,10 @@ namespace ITSurfaceTexture {
                             Sheet oBlatt = oDrawDoc.ActiveSheet;
                             SurfaceTextureSymbols oSurfaceTextureSymbols = oBlatt.SurfaceTextureSymbols;
                             // The collection is 1-based, so index Count is the last symbol, taken
-                            // as the newest. An empty newest symbol, or none left on the sheet,
-                            // starts no rebuild.
+                            // as the newest. An empty newest symbol starts no rebuild unless symbols
+                            // were deleted; none left on the sheet starts none.
                             SurfaceTextureSymbol oZuletztErstelltesSymbol = oSurfaceTextureSymbols.Count > 0 ? oSurfaceTextureSymbols[oSurfaceTextureSymbols.Count] : null;
-                            if (oZuletztErstelltesSymbol != null && istLeer(oZuletztErstelltesSymbol) == false) {
+                            if (oZuletztErstelltesSymbol != null && (bGelöscht || istLeer(oZuletztErstelltesSymbol) == false)) {
                                 // Only the first symbol that holds the general marker drives the
                                 // rebuild; the loop stops after it.
                                 foreach (SurfaceTextureSymbol oSurfaceTextureSymbol in oSurfaceTextureSymbols) {
