@@ -89,8 +89,8 @@ public static class OpenXmlImportHelper
                             // the sheet, so every cell has a slot.
                             if(alsColumnsEintragen)
                             {
-                                int mCkan = GetMaxColIndex(worksheet);
-                                for(int i=0; i<=mCkan; i++)
+                                int maxSpaltenindex = GetMaxColIndex(worksheet);
+                                for(int i=0; i<=maxSpaltenindex; i++)
                                 {
                                     datatable.Columns.Add("Spalte" + i.ToString(), typeof(String));
                                 }
@@ -357,7 +357,7 @@ public static class OpenXmlSharedFunctions
             // modulo 1 and then 1, so the name is AB.
             int modulo = (dividend - 1) % 26;
             columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
-            dividend = (int)((dividend - modulo) / 26);
+            dividend = (dividend - modulo) / 26;
         }
         return columnName;
     }

@@ -19,7 +19,7 @@ namespace AddInHost
         {
             app = new Inventor.Application();
             DrawingDocument zeichnung = new DrawingDocument();
-            blatt = new Sheet(zeichnung, "Blatt1", 42, 29.7);
+            blatt = new Sheet("Blatt1", 42, 29.7);
             zeichnung.ActiveSheet = blatt;
             blatt.TitleBlock = new TitleBlock { RangeBox = new Box2d { MinPoint = app.TransientGeometry.CreatePoint2d(24, 1), MaxPoint = app.TransientGeometry.CreatePoint2d(41, 6.5) } };
             SurfaceTextureStyle stil = new SurfaceTextureStyle { InUse = true };

@@ -108,16 +108,14 @@ namespace Inventor
     /// </summary>
     public class Sheet
     {
-        public Sheet(DrawingDocument parent, string name, double width, double height)
+        public Sheet(string name, double width, double height)
         {
-            Parent = parent;
             Name = name;
             Width = width;
             Height = height;
             SurfaceTextureSymbols = new SurfaceTextureSymbols(this);
         }
 
-        public DrawingDocument Parent { get; }
         public string Name { get; }
         public double Width { get; }
         public double Height { get; }

@@ -15,7 +15,7 @@ namespace CalsaTor.Tests
 
         public Zeichnung()
         {
-            Blatt = new Sheet(Dokument, "Blatt1", 42, 29.7);
+            Blatt = new Sheet("Blatt1", 42, 29.7);
             Dokument.ActiveSheet = Blatt;
             Blatt.TitleBlock = new TitleBlock { RangeBox = new Box2d { MinPoint = Punkt(24, 1), MaxPoint = Punkt(41, 6.5) } };
             Dokument.StylesManager.SurfaceTextureStyles.Hinzufügen(Stil);

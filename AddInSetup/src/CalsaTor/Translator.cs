@@ -41,13 +41,13 @@ namespace CalsaTor
                 OpenXmlImportHelper.TabellenblattEinlesen(ExcelFileName, tblnamen[0], dtTranslate, true);
 
                 // lang.inf lesen
-                ExcelFileName = dllDirectoryName + "\\lang.inf";
+                String LangInfFileName = dllDirectoryName + "\\lang.inf";
                 // default setting: without a valid lang.inf the Inventor language below, else de_DE
                 _thisLanguage = language.Undefined;
 
-                if (File.Exists(ExcelFileName))
+                if (File.Exists(LangInfFileName))
                 {
-                    string[] filecontent = System.IO.File.ReadAllLines(ExcelFileName, System.Text.Encoding.Default);
+                    string[] filecontent = System.IO.File.ReadAllLines(LangInfFileName, System.Text.Encoding.Default);
                     // The first line of lang.inf must equal both a sheet column name and an enum
                     // name, otherwise the Inventor language applies.
                     if (filecontent.Length > 0 && !string.IsNullOrEmpty(filecontent[0]) && dtTranslate.Columns.Contains(filecontent[0]))

@@ -394,8 +394,8 @@ namespace CalsaTor
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "frmPassungsliste";
             this.Text = "Passungsliste";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmPassungsliste_FormClosing);
+            this.Load += new System.EventHandler(this.frmPassungsliste_Load);
             this.groupBoxPos.ResumeLayout(false);
             this.groupBoxPos.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();

@@ -32,10 +32,10 @@ namespace CalsaTor
 			InitializeComponent();
 
 			// Passungsliste einlesen
-			string txtFile = System.IO.Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(frmPassungsliste)).CodeBase).LocalPath) + "\\Passungen.xlsx";
-			if (File.Exists(txtFile))
+			string passungstabelle = System.IO.Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(frmPassungsliste)).CodeBase).LocalPath) + "\\Passungen.xlsx";
+			if (File.Exists(passungstabelle))
 			{
-				if (!Passung.PassungslisteEinlesen(txtFile))
+				if (!Passung.PassungslisteEinlesen(passungstabelle))
 				{
 					Close();
 					return;
@@ -43,7 +43,7 @@ namespace CalsaTor
 			}
 			else
 			{
-				MessageBox.Show("Die Passungstabelle " + txtFile + " nicht vorhanden!");
+				MessageBox.Show("Die Passungstabelle " + passungstabelle + " nicht vorhanden!");
 				Close();
 				return;
 			}
@@ -58,12 +58,12 @@ namespace CalsaTor
 			cmdBtnFitsList = _BtnFitsList;
 
 			// Passungsliste einlesen
-			string txtFile = System.IO.Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(frmPassungsliste)).CodeBase).LocalPath) + "\\Passungen.xlsx";
-			if (File.Exists(txtFile))
+			string passungstabelle = System.IO.Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(frmPassungsliste)).CodeBase).LocalPath) + "\\Passungen.xlsx";
+			if (File.Exists(passungstabelle))
 			{
 				// The ribbon button is enabled again whenever the form closes because the table
 				// file failed to load.
-				if (!Passung.PassungslisteEinlesen(txtFile))
+				if (!Passung.PassungslisteEinlesen(passungstabelle))
 				{
 					cmdBtnFitsList.Enabled = true;
 					Close();
@@ -72,14 +72,14 @@ namespace CalsaTor
 			}
 			else
 			{
-				MessageBox.Show("Die Passungstabelle " + txtFile + " nicht vorhanden!");
+				MessageBox.Show("Die Passungstabelle " + passungstabelle + " nicht vorhanden!");
 				cmdBtnFitsList.Enabled = true;
 				Close();
 				return;
 			}
 		}
 
-		private void Form1_Load(object sender, EventArgs e)
+		private void frmPassungsliste_Load(object sender, EventArgs e)
         {
             // Vorbereitung: Null-Referenzen überpfüfen
             if (oApp == null)
@@ -406,7 +406,7 @@ namespace CalsaTor
             this.Close();
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmPassungsliste_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Settings are saved on every close once they were loaded, cancels included; an early
             // close in Load keeps the stored settings.

@@ -150,7 +150,6 @@ namespace ITSurfaceTexture {
                     // surface texture symbols.
                     DrawingDocument oDrawDoc = (DrawingDocument)oDocument;
                     Sheet oBlatt = oDrawDoc.ActiveSheet;
-                    SurfaceTextureSymbols oSurfaceTextureSymbols = oBlatt.SurfaceTextureSymbols;
 
                     // Sammelangabe-Kennzeichnung aller Oberflächenangaben entfernen, um einen neuen Aufbau zu ermöglichen.
                     // Die Kopien der bisherigen Sammelangabe behalten sie, damit der Neuaufbau sie löscht,
@@ -207,13 +206,13 @@ namespace ITSurfaceTexture {
             gelöschteSurfaceTextureSymbols = null;
 
             if (CommandName == "AppDeleteCmd") {
-                SelectSet oSelSet = ((Document)inventorApp.ActiveDocument).SelectSet;
+                SelectSet oSelSet = inventorApp.ActiveDocument.SelectSet;
                 if (oSelSet.Count > 0) {
                     gelöschteSurfaceTextureSymbols = new List<SurfaceTextureSymbol>();
                     foreach (object oItem in oSelSet) {
                         if (oItem is SurfaceTextureSymbol) {
                             SurfaceTextureSymbol oSurfaceTextureSymbol = (SurfaceTextureSymbol)oItem;
-                            gelöschteSurfaceTextureSymbols.Add((oSurfaceTextureSymbol));
+                            gelöschteSurfaceTextureSymbols.Add(oSurfaceTextureSymbol);
                             surfaceTextureSymbolGelöscht = true;
                             if (oSurfaceTextureSymbol.AttributeSets.get_NameIsUsed("Sammelangabe")) {
                                 inBearbeitung = true;
@@ -292,7 +291,6 @@ namespace ITSurfaceTexture {
             try {
                 DrawingDocument oDrawDoc = (DrawingDocument)inventorApp.ActiveDocument;
                 Sheet oBlatt = oDrawDoc.ActiveSheet;
-                SurfaceTextureSymbols oSurfaceTextureSymbols = oBlatt.SurfaceTextureSymbols;
                 AttributeSets oAttributeSets;
 
                 List<SurfaceTextureSymbol> Sammelangaben_ListeEinzeln = new List<SurfaceTextureSymbol>();
@@ -480,19 +478,18 @@ namespace ITSurfaceTexture {
         /// </summary>
         private void BreiteVomSymbol(SurfaceTextureSymbol oSurfaceTextureSymbol, out double ÜberstandLinksVomEinfügepunkt, out double ÜberstandRechtsVomEinfügepunkt) {
             // Parameter
-            Sheet oDrawDoc = oSurfaceTextureSymbol.Parent;
-            DrawingDocument oDraw = (DrawingDocument)oDrawDoc.Parent;
+            Sheet oBlatt = oSurfaceTextureSymbol.Parent;
             TextStyle oTextstyle = oSurfaceTextureSymbol.Style.TextStyle;
             Point2d oRechteckPos1 = inventorApp.TransientGeometry.CreatePoint2d(0, 0);
             Point2d oRechteckPos2 = inventorApp.TransientGeometry.CreatePoint2d(0.1, 0.1);
-            GeneralNotes oAllgemeineNotizen = oDrawDoc.DrawingNotes.GeneralNotes;
+            GeneralNotes oAllgemeineNotizen = oBlatt.DrawingNotes.GeneralNotes;
 
             // Standardwerte im Falle einer komplett leeren Oberflächenangabe.
             ÜberstandLinksVomEinfügepunkt = 1;
             ÜberstandRechtsVomEinfügepunkt = 1;
 
             // Standard Spezifikation (Wegen Textausrichtung immer mit anzeigen).
-            GeneralNote oAnzeigeAnworderung;
+            GeneralNote oMessNotiz;
             // Es wird "." zuerst als String gesetzt um die in Inventor gemessene Textlänge abzuziehen (gemessene Leerzeichen sind viel zu groß),
             // sollte allerdings der Betriebswert in Sampling.Len() grösser sein wird der Wert natürlich durch den Betriebswert überschrieben.
             string LängsterWert = ".";
@@ -513,9 +510,9 @@ namespace ITSurfaceTexture {
                     LängsterWert = oSurfaceTextureSymbol.SamplingLength;
                 }
             }
-            oAnzeigeAnworderung = oAllgemeineNotizen.AddByRectangle(oRechteckPos1, oRechteckPos2, LängsterWert, oTextstyle);
-            TextLänge = (oAnzeigeAnworderung.RangeBox.MaxPoint.X - oAnzeigeAnworderung.RangeBox.MinPoint.X);
-            oAnzeigeAnworderung.Delete();
+            oMessNotiz = oAllgemeineNotizen.AddByRectangle(oRechteckPos1, oRechteckPos2, LängsterWert, oTextstyle);
+            TextLänge = (oMessNotiz.RangeBox.MaxPoint.X - oMessNotiz.RangeBox.MinPoint.X);
+            oMessNotiz.Delete();
 
 
             if (Buchstaben == 2) {
@@ -549,10 +546,10 @@ namespace ITSurfaceTexture {
             ÜberstandLinksVomEinfügepunkt = 0.29 / 0.35 * oTextstyle.FontSize;
             // Falls eine Bearbeitungszugabe vorhanden ist soll diese auch generalbeachtet werden.
             if (oSurfaceTextureSymbol.MachiningAllowance.Length > 0) {
-                oAnzeigeAnworderung = oAllgemeineNotizen.AddByRectangle(oRechteckPos1, oRechteckPos2, oSurfaceTextureSymbol.MachiningAllowance, oTextstyle);
-                ÜberstandLinksVomEinfügepunkt += (oAnzeigeAnworderung.RangeBox.MaxPoint.X - oAnzeigeAnworderung.RangeBox.MinPoint.X);
+                oMessNotiz = oAllgemeineNotizen.AddByRectangle(oRechteckPos1, oRechteckPos2, oSurfaceTextureSymbol.MachiningAllowance, oTextstyle);
+                ÜberstandLinksVomEinfügepunkt += (oMessNotiz.RangeBox.MaxPoint.X - oMessNotiz.RangeBox.MinPoint.X);
                 ÜberstandLinksVomEinfügepunkt += (0.62 * oTextstyle.FontSize);
-                oAnzeigeAnworderung.Delete();
+                oMessNotiz.Delete();
             }
         }
 
